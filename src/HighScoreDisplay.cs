@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the saved high score, re-read every frame.
+/// </summary>
+public class HighScoreDisplay : MonoBehaviour
+{
+
+
+    private Text T;
+
+	void Start () {
+        T = GetComponent<Text>();
+	}
+	
+	void Update () {
+
+        T.text = string.Empty+PlayerPrefs.GetInt("HighScore");
+	}
+}

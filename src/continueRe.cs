@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class continueRe : MonoBehaviour {
+    
+    public continueRe()
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class deathButton : MonoBehaviour {
+    
+    public deathButton()
+    {
+    }
+
+    // Use this for initialization
+    void Start () {
+    
+    }
+    
+    // Update is called once per frame
+    void Update () {
+    
+    }
+
+    /// <summary>
+    /// Sets the same flags GameOver sets when a retry was already used.
+    /// </summary>
+    public void onClick (  )
+    {
+            respawnController.gameOver = true;
+            respawnController.skipped = false;
+    }
+}
