@@ -384,6 +384,7 @@ public class CharacterMovement : MonoBehaviour
         {
             StartCoroutine( uiManager.GetComponent<InterfaceManager_Ingame>().ShowMenuWithDelayByName("Retry", 1.0f) );
             GameObject.FindGameObjectWithTag( "RetryText" ).GetComponent<UnityEngine.UI.Text>().text = ShowRandomMessage.GetRandomMessage();
+            RetryButton.RetryTimerOn = true;
         }else
         {
             respawnController.skipped = false;

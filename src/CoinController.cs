@@ -21,14 +21,14 @@ public class CoinController : MonoBehaviour {
     public static int CoinCount
     {
         get{
-            return PlayerPrefs.GetInt("Coins");
+            return PlayerPrefs.GetInt("Ebola");
         }
     }
 
     public static void DecreaseCoins( int amount )
     {
-        if( PlayerPrefs.GetInt( "Coins" ) <= 0 ) { return; }
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - amount );
+        if( PlayerPrefs.GetInt( "Ebola" ) <= 0 ) { return; }
+        PlayerPrefs.SetInt("Ebola", PlayerPrefs.GetInt("Ebola") - amount );
     }
 
     public static void IncreaseCoins( int amount )

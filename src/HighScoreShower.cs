@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the last saved score, padded to 5 characters, only during AnimationScript's animation.
+/// Shows the saved high score, padded to 5 characters, only during AnimationScript's animation.
 /// </summary>
 public class HighScoreShower : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class HighScoreShower : MonoBehaviour
     {
         if (AnimationScript.animationRunning)
         {
-            Text.text = string.Empty + PlayerPrefs.GetInt("Score").ToString().PadLeft(5);
+            Text.text = string.Empty + PlayerPrefs.GetInt("HighScore").ToString().PadLeft(5);
             
         }
 	

@@ -37,7 +37,7 @@ public class MoveTowardsPlayer : MonoBehaviour
             MoveRandomlyInCircle Ran = GetComponent<MoveRandomlyInCircle>();
             Ran.enabled = true;
             Ran.basestartpoint = new Vector3(Target.x, Target.y, Target.z);
-            Destroy(this);
+            Move = false;
         }
     }
 

@@ -23,6 +23,6 @@ public class btnContinueAfterFirstAdMessage : MonoBehaviour {
         // Records that the first-ad message was acknowledged, before respawning after the ad.
         PlayerPrefs.SetInt("firstads", 1);
         GameObject.FindWithTag( "GameController" ).GetComponent<respawnController>().ResetAfterAd();
-        I.ShowMenubyName("main");
+        I.ShowMenubyName("Main");
     }
 }

@@ -17,11 +17,12 @@ public class deathButton : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sets the same flags GameOver sets when a retry was already used.
+    /// Sets the same flags GameOver sets when a retry was already used, and stops the retry timer.
     /// </summary>
     public void onClick (  )
     {
             respawnController.gameOver = true;
             respawnController.skipped = false;
+            RetryButton.RetryTimerOn = false;
     }
 }

@@ -30,7 +30,8 @@ public class holyReviveAbility : SpecialAbilities
 
     public void activateAbility()
     {
-       
+        Heiligenschein = TrumpMovement.Heiligenschein;
+        Heiligenschein.SetActive(true);
         // Duration is read from levelTime at call time; buying a level mid-run changes later
         // reads.
         StartCoroutine(TrumpMovement.SetInvincible(levelTime[boughtLevel], false));

@@ -53,6 +53,7 @@ public class respawnController : MonoBehaviour {
 
         // spawn knuckleheads
         SpawnKnucklesOnDeath();
+        GetComponent<spawnTequila>().SpawnRocketsOnDeath();
 
         // The wait grows with spawnedRockets: 4 rockets add 2 seconds to the base 1.5.
         yield return new WaitForSeconds(1.5f + spawnTequila.spawnedRockets/2);
@@ -112,6 +113,7 @@ public class respawnController : MonoBehaviour {
     public void ShowEndcard() {
         ScoreUIScript.EnableScoreCam();
         InterfacMgrIngame.ShowMenubyName("endcard");
+        InterfacMgrIngame.GetComponentInChildren<DisplayRank>().UpdateText();
     }
 
     public void RespawnDirectly()

@@ -20,6 +20,7 @@ public class RetryButton : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         if (!RetryTimerOn) {
+            SaveMeTime = 0;
             return;
         }
 
