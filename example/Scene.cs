@@ -176,6 +176,7 @@ public class Scene : IDisposable
     {
         var player = Make("Player", null, 0, 0.5f, 0, "Player");
         var move = player.AddComponent<CharacterMovement>();
+        move.jumpCoolDown = 1.0f;
         var audio = player.AddComponent<AudioSource>();
         move.TrumpRunning = audio.clip = Clip("TrumpRunning");
         audio.loop = true;

@@ -75,6 +75,23 @@ public abstract class GameTest
         return Engine.SceneObjects.Where(g => g.name.StartsWith(prefix)).ToArray();
     }
 
+    /// <summary>Swipes into a lane that the next obstacle ahead blocks and runs until the player dies.</summary>
+    protected static void RunIntoObstacle()
+    {
+        var obstacle = Scene_Obstacles().Where(o => o.transform.position.z > Player.transform.position.z + 8)
+            .OrderBy(o => o.transform.position.z).First();
+        var box = obstacle.GetComponent<BoxCollider>();
+        float x = obstacle.transform.TransformPoint(box.center.x, 0, 0).x;
+        int lane = Mathf.RoundToInt(x - box.size.x / 2 + 0.5f);
+        while (Move.currentLane != lane) Do(lane < Move.currentLane ? "swipe left" : "swipe right");
+        Assert.True(RunUntil(() => Move.gameOver, 10));
+    }
+
+    static GameObject[] Scene_Obstacles()
+    {
+        return Engine.SceneObjects.Where(g => g.GetComponent<coinLocationScript>() != null).ToArray();
+    }
+
     /// <summary>Runs frames until the condition holds, at most the given seconds; true if it held.</summary>
     protected static bool RunUntil(Func<bool> condition, float seconds)
     {
