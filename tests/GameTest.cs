@@ -75,8 +75,8 @@ public abstract class GameTest
         return Engine.SceneObjects.Where(g => g.name.StartsWith(prefix)).ToArray();
     }
 
-    /// <summary>Swipes into a lane that the next obstacle ahead blocks and runs until the player dies.</summary>
-    protected static void RunIntoObstacle()
+    /// <summary>Swipes into a lane that the next obstacle ahead blocks and runs until the player dies or is past it.</summary>
+    protected static void RunIntoObstacle(bool dies = true)
     {
         var obstacle = Scene_Obstacles().Where(o => o.transform.position.z > Player.transform.position.z + 8)
             .OrderBy(o => o.transform.position.z).First();
@@ -84,7 +84,8 @@ public abstract class GameTest
         float x = obstacle.transform.TransformPoint(box.center.x, 0, 0).x;
         int lane = Mathf.RoundToInt(x - box.size.x / 2 + 0.5f);
         while (Move.currentLane != lane) Do(lane < Move.currentLane ? "swipe left" : "swipe right");
-        Assert.True(RunUntil(() => Move.gameOver, 10));
+        RunUntil(() => Move.gameOver || Player.transform.position.z > obstacle.transform.position.z + 2, 10);
+        Assert.Equal(dies, Move.gameOver);
     }
 
     static GameObject[] Scene_Obstacles()

@@ -116,3 +116,173 @@ public class TrackTests : GameTest
         Assert.Equal("1", Find<UnityEngine.UI.Text>("Coins").text);
     }
 }
+
+public class ScoreTests : GameTest
+{
+    [Fact]
+    public void TheScoreIsSavedAsTheHighScoreWhenARunEndsAndShownOnTheMenuAndTheIntro()
+    {
+        PlayerPrefs.SetInt("HighScore", 7);
+        Load();
+        Assert.Contains("text HighScore: 7", Output("show"));
+        Assert.Equal("    7", Named("HighScoreSign")[0].GetComponent<TextMesh>().text);
+        Do("tap", "wait 4");
+
+        RunIntoObstacle();
+        Do("wait 1.5", "click NoThanks", "wait 0.1");
+
+        Assert.Equal(Mathf.RoundToInt(scoreController.score), PlayerPrefs.GetInt("HighScore"));
+        Assert.Equal(Player.transform.position.z, scoreController.score, 2);
+    }
+
+    [Fact]
+    public void ALowerScoreLeavesTheHighScore()
+    {
+        PlayerPrefs.SetInt("HighScore", 100000);
+        StartRun();
+
+        RunIntoObstacle();
+        Do("wait 1.5", "click NoThanks", "wait 0.1");
+
+        Assert.Equal(100000, PlayerPrefs.GetInt("HighScore"));
+    }
+
+    [Fact]
+    public void TheSpeedRisesOnlyWhileTheRoundedScoreIsAMultipleOf25()
+    {
+        PlayerPrefs.SetInt("NumInvincible", 1);
+        StartRun();
+        Assert.True(CharacterMovement.speedmult > 1);
+        Do("click InvButton");
+
+        Assert.True(RunUntil(() => scoreController.score > 26, 3));
+        float speed = CharacterMovement.speedmult;
+        Do("wait 0.5");
+        Assert.Equal(speed, CharacterMovement.speedmult);
+
+        Assert.True(RunUntil(() => Mathf.Round(scoreController.score) == 50, 3));
+        Do("wait 0.05");
+        Assert.True(CharacterMovement.speedmult > speed);
+    }
+}
+
+public class PowerUpTests : GameTest
+{
+    [Fact]
+    public void InvincibilityLastsTenSecondsThroughObstaclesAndBlinks()
+    {
+        PlayerPrefs.SetInt("NumInvincible", 1);
+        StartRun();
+        Assert.Contains("button InvButton\n", Output("show"));
+        Assert.Contains("button HeadStartButton (locked)", Output("show"));
+
+        Do("click InvButton");
+        Assert.Equal(0, PlayerPrefs.GetInt("NumInvincible"));
+        Assert.Contains("button InvButton (locked)", Output("show"));
+        Assert.Contains(Player.GetComponentsInChildren<MeshRenderer>(), r => !r.enabled);
+        float clicked = Time.time;
+        RunIntoObstacle(dies: false);
+
+        Assert.Contains("invincible", Output("show"));
+        Assert.True(RunUntil(() => !Move.Invincible, 10));
+        Assert.InRange(Time.time - clicked, 9.9f, 10.1f);
+    }
+
+    [Fact]
+    public void AHeadStartRunsAtFourTimesSpeedUntilTheScoreHasRisenBy500LessTheScoreAtTheClick()
+    {
+        PlayerPrefs.SetInt("NumHeadstars", 1);
+        StartRun();
+        float start = scoreController.score;
+
+        Do("click HeadStartButton", "wait 0.1");
+        Assert.Equal(4f, CharacterMovement.speedmult);
+        Assert.True(Move.Invincible);
+        Assert.Contains("HeadStartButton can't be clicked", Output("click HeadStartButton"));
+
+        Assert.True(RunUntil(() => !Move.Invincible, 30));
+        Assert.InRange(scoreController.score - start, 500 - start, 500 - start + 1);
+        Assert.Equal(1f, CharacterMovement.speedmult, 2);
+    }
+
+    [Fact]
+    public void AnUnusedHeadStartLocksPastAScoreOf40()
+    {
+        PlayerPrefs.SetInt("NumHeadstars", 1);
+        PlayerPrefs.SetInt("NumInvincible", 1);
+        StartRun();
+        Do("click InvButton");
+
+        Assert.True(RunUntil(() => scoreController.score > 41, 5));
+        Do("wait 0.05");
+
+        Assert.Contains("button HeadStartButton (locked)", Output("show"));
+        Assert.Equal(1, PlayerPrefs.GetInt("NumHeadstars"));
+    }
+
+    [Fact]
+    public void TheBrakeSlowsToPoint9ButIsIgnoredWhileInvincible()
+    {
+        PlayerPrefs.SetInt("NumBrakes", 2);
+        PlayerPrefs.SetInt("NumInvincible", 1);
+        StartRun();
+
+        Do("click InvButton", "click BrakeButton");
+        Assert.Equal(2, PlayerPrefs.GetInt("NumBrakes"));
+        Assert.True(CharacterMovement.speedmult > 1);
+
+        Assert.True(RunUntil(() => !Move.Invincible, 11));
+        Do("click BrakeButton");
+        Assert.Equal(1, PlayerPrefs.GetInt("NumBrakes"));
+        Assert.Equal(0.9f, CharacterMovement.speedmult, 2);
+        Assert.Contains("BrakeButton can't be clicked", Output("click BrakeButton"));
+    }
+}
+
+public class PauseTests : GameTest
+{
+    [Fact]
+    public void PauseFreezesTheRunAndSilencesItUntilResume()
+    {
+        StartRun();
+
+        Do("click Pause");
+        float z = Player.transform.position.z;
+        Do("wait 1");
+        Assert.Equal(z, Player.transform.position.z);
+        Assert.Null(Scene.MainCamera.GetComponent<AudioListener>());
+        Assert.Contains("button Resume", Output("show"));
+        Assert.DoesNotContain("button Pause", Output("show"));
+
+        Do("click Resume", "wait 1");
+        Assert.True(Player.transform.position.z > z + 5);
+        Assert.NotNull(Scene.MainCamera.GetComponent<AudioListener>());
+        Assert.Contains("button Pause", Output("show"));
+    }
+}
+
+public class UnlockTests : GameTest
+{
+    [Fact]
+    public void ThePlayerIsGoldAbove5000CoinsAndHighScore()
+    {
+        PlayerPrefs.SetInt("Ebola", 6000);
+        PlayerPrefs.SetInt("HighScore", 6000);
+        StartRun();
+
+        Assert.True(Find<Transform>("Flag").gameObject.activeSelf);
+        var materials = Player.GetComponentInChildren<MeshRenderer>().materials;
+        Assert.All(materials, m => Assert.Equal("PostFX - Gold", m.name));
+    }
+
+    [Fact]
+    public void TheFlagAloneShowsAbove500CoinsAndAHighScoreOver1000()
+    {
+        PlayerPrefs.SetInt("Ebola", 600);
+        PlayerPrefs.SetInt("HighScore", 1500);
+        StartRun();
+
+        Assert.True(Find<Transform>("Flag").gameObject.activeSelf);
+        Assert.DoesNotContain(Player.GetComponentInChildren<MeshRenderer>().materials, m => m.name == "PostFX - Gold");
+    }
+}

@@ -10,6 +10,7 @@ public class StartTests : GameTest
         var listener = Scene.MainCamera.GetComponent<AudioListener>();
         var intro = Named("Intro(Clone)")[0].GetComponent<AudioSource>();
 
+        Assert.False(Find<Transform>("Flag").gameObject.activeSelf);
         Do("click BuyBrake");
         Assert.Contains("page Interface: MainMenu", Output("show"));
 
