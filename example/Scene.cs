@@ -207,7 +207,9 @@ public class Scene : IDisposable
         knuckle.AddComponent<PlayRandomAudio>().Clips = new List<AudioClip> { Clip("Click1"), Clip("Click2") };
         knuckle.AddComponent<AudioSource>();
         knuckle.AddComponent<MoveTowardsPlayer>().enabled = false;
-        knuckle.AddComponent<MoveRandomlyInCircle>().enabled = false;
+        var wander = knuckle.AddComponent<MoveRandomlyInCircle>();
+        wander.radius = 5;
+        wander.enabled = false;
         knuckle.AddComponent<Rigidbody>().useGravity = false;
         Box(knuckle, new Vector3(0, 0.5f, 0), new Vector3(0.6f, 1, 0.6f), true);
         Mesh(knuckle);

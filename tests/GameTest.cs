@@ -13,7 +13,7 @@ using Xunit;
 /// Each test starts as a fresh start of the game would: saved data cleared, the game's static
 /// fields at their first values, the scene loaded anew; it then plays through the host's commands.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected Scene Scene;
     static readonly Dictionary<FieldInfo, object> FirstValues = new Dictionary<FieldInfo, object>();
@@ -32,6 +32,12 @@ public abstract class GameTest
     {
         PlayerPrefs.DeleteAll();
         foreach (var pair in FirstValues) pair.Key.SetValue(null, pair.Value);
+    }
+
+    /// <summary>No script threw along the way.</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Engine.Errors);
     }
 
     protected void Load()
