@@ -122,8 +122,8 @@ public static class Program
         }
         else s.AppendLine("no player");
         var body = Scene.Wheel.GetComponent<Rigidbody>();
-        s.AppendLine(string.Format(CultureInfo.InvariantCulture, "wheel spin {0:F1} motion {1:F2}", body.angularVelocity.x,
-            Scene.WheelController.motionVectorRenderer.material.GetFloat(Shader.PropertyToID("_MotionAmount"))));
+        s.AppendLine(string.Format(CultureInfo.InvariantCulture, "wheel spin {0:F1} motion {1:F2}", body.angularVelocity.x + 0f,
+            Scene.WheelController.motionVectorRenderer.material.GetFloat(Shader.PropertyToID("_MotionAmount")) + 0f));
         return s.ToString();
     }
 }
