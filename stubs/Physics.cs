@@ -18,27 +18,23 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public float maxAngularVelocity = 7;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// <summary>The change of velocity that a push gives within one fixed step; the inertia is 1.</summary>
+        Vector3 Change(Vector3 push, ForceMode mode)
         {
             switch (mode)
             {
-                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
+                case ForceMode.Force: return push / mass * Time.fixedDeltaTime;
+                case ForceMode.Acceleration: return push * Time.fixedDeltaTime;
+                case ForceMode.Impulse: return push / mass;
+                default: return push;
             }
         }
 
-        /// <summary>A unit inertia: a torque changes the spin as a force changes the velocity.</summary>
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += Change(force, mode); }
+
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
         {
-            switch (mode)
-            {
-                case ForceMode.Force: angularVelocity += torque / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: angularVelocity += torque * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: angularVelocity += torque / mass; break;
-                default: angularVelocity += torque; break;
-            }
+            angularVelocity += Change(torque, mode);
             if (angularVelocity.magnitude > maxAngularVelocity) angularVelocity = angularVelocity.normalized * maxAngularVelocity;
         }
 
