@@ -186,7 +186,7 @@ public class DeathTests : GameTest
 
         Assert.Null(Player);
         Assert.Contains("page Interface: MainMenu", Output("show"));
-        Assert.Empty(Scene.GameController.GetComponent<ObstacleSpawner>().Obstacles.Where(o => o != null));
+        Assert.DoesNotContain(Scene.GameController.GetComponent<ObstacleSpawner>().Obstacles, o => o != null);
         Assert.Single(Named("Intro(Clone)"));
 
         Do("tap", "wait 4");
