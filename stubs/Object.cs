@@ -65,7 +65,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_Active; } }
         public bool activeInHierarchy { get { return m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         internal bool inScene { get { return !destroyed && !transform.root.gameObject.prefab; } }
@@ -227,7 +226,6 @@ namespace UnityEngine
         }
 
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         /// <summary>Moves along the object's own axes.</summary>
         public void Translate(Vector3 translation) { position += rotation * translation; }
