@@ -84,7 +84,7 @@ public abstract class GameTest : IDisposable
     /// <summary>Swipes into a lane that the next obstacle ahead blocks and runs until the player dies or is past it.</summary>
     protected static void RunIntoObstacle(bool dies = true)
     {
-        var obstacle = Scene_Obstacles().Where(o => o.transform.position.z > Player.transform.position.z + 8)
+        var obstacle = ObstaclesInScene().Where(o => o.transform.position.z > Player.transform.position.z + 8)
             .OrderBy(o => o.transform.position.z).First();
         var box = obstacle.GetComponent<BoxCollider>();
         float x = obstacle.transform.TransformPoint(box.center.x, 0, 0).x;
@@ -94,7 +94,7 @@ public abstract class GameTest : IDisposable
         Assert.Equal(dies, Move.gameOver);
     }
 
-    static GameObject[] Scene_Obstacles()
+    static GameObject[] ObstaclesInScene()
     {
         return Engine.SceneObjects.Where(g => g.GetComponent<coinLocationScript>() != null).ToArray();
     }
