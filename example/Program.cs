@@ -113,12 +113,31 @@ public static class Program
         foreach (var text in All<Text>().Where(Shown)) s.AppendLine("text " + text.name + ": " + text.text);
         foreach (var text in All<TextMesh>().Where(t => t.gameObject.activeInHierarchy)) s.AppendLine("textmesh " + text.name + ": " + text.text);
         foreach (var button in All<Button>().Where(Shown)) s.AppendLine("button " + button.name + (button.interactable ? "" : " (locked)"));
+        foreach (var image in All<Image>().Where(Shown)) s.AppendLine(string.Format(CultureInfo.InvariantCulture, "image {0}: fill {1:F2}", image.name, image.fillAmount));
+        if (All<activateFlag>().Any(Shown)) s.AppendLine("flag");
         var player = respawnController.Player;
         if (player != null)
         {
             var move = player.GetComponent<CharacterMovement>();
-            s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player lane {0} at {1} score {2:F1} speed x{3:F2}{4}{5}", move.currentLane,
-                player.transform.position, scoreController.score, CharacterMovement.speedmult, move.Invincible ? " invincible" : "", move.gameOver ? " dead" : ""));
+            var skin = player.GetComponentInChildren<changeColor>();
+            bool gold = skin.GetComponent<Renderer>().sharedMaterials.Any(m => m != null && m.name == skin.Gold.name);
+            s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player lane {0} at {1} score {2:F1} speed x{3:F2}{4}{5}{6}{7}", move.currentLane,
+                player.transform.position, scoreController.score, CharacterMovement.speedmult, move.Invincible ? " invincible" : "", move.gameOver ? " dead" : "",
+                gold ? " gold" : "", move.Heiligenschein.activeSelf ? " halo" : ""));
+
+            // What lies within 40 units ahead, nearest first: obstacles with the lanes that their colliders block, then coins not yet picked up.
+            float z = player.transform.position.z;
+            Func<Component, bool> ahead = c => c.transform.position.z > z && c.transform.position.z <= z + 40;
+            foreach (var obstacle in All<coinLocationScript>().Where(ahead).OrderBy(o => o.transform.position.z))
+            {
+                var box = obstacle.GetComponent<BoxCollider>();
+                float x = obstacle.transform.TransformPoint(box.center.x, 0, 0).x;
+                var lanes = new[] { -1, 0, 1 }.Where(lane => Mathf.Abs(lane - x) < box.size.x / 2);
+                s.AppendLine(string.Format(CultureInfo.InvariantCulture, "obstacle {0} at z {1:F2} blocks lanes {2}", obstacle.name, obstacle.transform.position.z, string.Join(" ", lanes)));
+            }
+            foreach (var coin in All<coinPickup>().Where(c => ahead(c) && c.CoinModel.gameObject.activeSelf).OrderBy(c => c.transform.position.z))
+                s.AppendLine(string.Format(CultureInfo.InvariantCulture, "coin at z {0:F2} lane {1} height {2:F2}", coin.transform.position.z,
+                    Mathf.RoundToInt(coin.transform.position.x), coin.transform.position.y));
         }
         else s.AppendLine("no player");
         var body = Scene.Wheel.GetComponent<Rigidbody>();
