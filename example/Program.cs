@@ -120,7 +120,7 @@ public static class Program
         {
             var move = player.GetComponent<CharacterMovement>();
             var skin = player.GetComponentInChildren<changeColor>();
-            bool gold = skin.GetComponent<Renderer>().sharedMaterials.Any(m => m != null && m.name == skin.Gold.name);
+            bool gold = skin.GetComponent<Renderer>().sharedMaterials.Any(m => m.name == skin.Gold.name);
             s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player lane {0} at {1} score {2:F1} speed x{3:F2}{4}{5}{6}{7}", move.currentLane,
                 player.transform.position, scoreController.score, CharacterMovement.speedmult, move.Invincible ? " invincible" : "", move.gameOver ? " dead" : "",
                 gold ? " gold" : "", move.Heiligenschein.activeSelf ? " halo" : ""));
