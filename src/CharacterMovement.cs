@@ -419,12 +419,12 @@ public class CharacterMovement : MonoBehaviour
 
         while( scoreController.score - startscore < destination )
         {
-            if( System.Math.Abs( scoreController.score - destination ) < 100 )
+            if( System.Math.Abs( scoreController.score - startscore - destination ) < 100 )
             {
                 speedmult = 2.0f;
             }
 
-            if( System.Math.Abs( scoreController.score - destination ) < 20 )
+            if( System.Math.Abs( scoreController.score - startscore - destination ) < 20 )
             {
                 speedmult = 1.0f;
             }

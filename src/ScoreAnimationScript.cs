@@ -16,8 +16,8 @@ public class ScoreAnimationScript : MonoBehaviour {
 	}
 
     public void EnableScoreCam() {
-        // Int Random.Range excludes the upper bound: with 8, the value is 0 to 6.
-        int animtoset = Random.Range(0, amountOfAnimations - 1);
+        // Int Random.Range excludes the upper bound: with 8, the value is 0 to 7.
+        int animtoset = Random.Range(0, amountOfAnimations);
         Anim.SetFloat("RandomAnimation", animtoset);
         Cam.enabled = true;
     }

@@ -47,7 +47,7 @@ public class coinLocationScript : MonoBehaviour
             if( System.Math.Round( transform.rotation.y ) != 0 )                            //Have to rotate for cave obstacle
             {
                 print("ROTATED.");
-                CoinPrefabInst.transform.Rotate( transform.position, 180.0f );
+                CoinPrefabInst.transform.Rotate( Vector3.up, 180.0f );
             }
         }
     }
