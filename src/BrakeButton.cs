@@ -5,10 +5,6 @@ public class BrakeButton : MonoBehaviour {
     private UnityEngine.UI.Button B;
     private CharacterMovement Move;
 
-    public BrakeButton()
-    {
-    }
-
     /// <summary>
     /// Spends one saved brake, but does nothing with none left or while invincible, so no brake is
     /// lost during a head start.

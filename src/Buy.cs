@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class Buy : MonoBehaviour {
-    
-    public Buy()
-    {
-    }
 
     /// <summary>
     /// what picks the item: "i" for invincibility, "b" for brake, "h" for head start; anything else

@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class CameraResoulution : MonoBehaviour {
-    
-    public CameraResoulution()
-    {
-    }
 
     private void Start ()
     {

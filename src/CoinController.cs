@@ -8,10 +8,6 @@ public class CoinController : MonoBehaviour {
     public GameObject CoinPrefab;
     public static GameObject CoinPrefabStatic;
 
-    public CoinController()
-    {
-    }
-
     void Awake()
     {
         // coinLocationScript reads this in its own Awake, so this Awake must have run first.

@@ -4,10 +4,6 @@ public class btnContinueAfterFirstAdMessage : MonoBehaviour {
 
     private InterfaceManager_Ingame I;
 
-    public btnContinueAfterFirstAdMessage()
-    {
-    }
-
     // Use this for initialization
     void Start () {
         I = GameObject.FindWithTag( "IngameUiManager" ).GetComponent<InterfaceManager_Ingame>();

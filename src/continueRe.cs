@@ -1,8 +1,4 @@
 using UnityEngine;
 
 public class continueRe : MonoBehaviour {
-    
-    public continueRe()
-    {
-    }
 }

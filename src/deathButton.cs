@@ -1,10 +1,6 @@
 using UnityEngine;
 
 public class deathButton : MonoBehaviour {
-    
-    public deathButton()
-    {
-    }
 
     // Use this for initialization
     void Start () {
