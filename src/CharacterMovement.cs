@@ -369,7 +369,7 @@ public class CharacterMovement : MonoBehaviour
             print("Meh.");
         }else
         {
-        GameObject Spoch = (GameObject) Instantiate(hitSplatterPre, Col.contacts[0].point, transform.rotation, transform );
+        GameObject Spoch = Instantiate(hitSplatterPre, Col.contacts[0].point, transform.rotation, transform );
         }
 
         Audio.PlayOneShot( returnRandomAudio( HitSounds ) );

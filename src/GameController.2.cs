@@ -17,7 +17,7 @@ public class GameController : MonoBehaviour {
         }
 
         if (AlwaysFirst != null) {
-            GameObject newMod = Instantiate(AlwaysFirst, AlwaysFirst.transform.position, AlwaysFirst.transform.rotation) as GameObject;
+            GameObject newMod = Instantiate(AlwaysFirst, AlwaysFirst.transform.position, AlwaysFirst.transform.rotation);
             newMod.SetActive(true);
             // Each module sits 20 units further along negative x: module 3 goes to x - 60.
             newMod.transform.position = new Vector3(transform.position.x - (20 * curModuleCount), 0, 0);
@@ -49,7 +49,7 @@ public class GameController : MonoBehaviour {
                 }
 
                 GameObject newObj = WallSegment[Module];
-                GameObject newMod = Instantiate(newObj, newObj.transform.position, newObj.transform.rotation) as GameObject;
+                GameObject newMod = Instantiate(newObj, newObj.transform.position, newObj.transform.rotation);
                 newMod.SetActive(true);
                 newMod.transform.position = new Vector3(transform.position.x - (20 * curModuleCount), 0, 0);
                 curModuleCount++;

@@ -109,7 +109,7 @@ public class ObstacleSpawner : MonoBehaviour
 		
 
 		ObstacleCount ++;
-		 GameObject tag =(GameObject)Instantiate(obj, Pos, Quaternion.identity);
+		 GameObject tag = Instantiate(obj, Pos, Quaternion.identity);
          // Random.Range excludes the top value: 1 to 99, so rotation 0 gets 49 of 99 outcomes.
          int rand = Random.Range(1, 100);
          if (rand < 50)

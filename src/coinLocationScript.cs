@@ -57,17 +57,17 @@ public class coinLocationScript : MonoBehaviour
         // The upper bound is exclusive, so 0..5 covers all six slots.
         int randomInt = Random.Range( 0, 5+1 );              //Range is an exclusive thing -.-
         if( randomInt == 0 && topLeft )
-            CoinPrefabInst = (GameObject) Instantiate( CoinPrefab, transform.position + topLeftVec , CoinPrefab.transform.rotation);        
+            CoinPrefabInst = Instantiate( CoinPrefab, transform.position + topLeftVec , CoinPrefab.transform.rotation);        
         else if( randomInt == 1 && topMid )
-            CoinPrefabInst = (GameObject) Instantiate( CoinPrefab, transform.position + topMidVec, CoinPrefab.transform.rotation);        
+            CoinPrefabInst = Instantiate( CoinPrefab, transform.position + topMidVec, CoinPrefab.transform.rotation);        
         else if( randomInt == 2 && topRight )
-            CoinPrefabInst = (GameObject) Instantiate( CoinPrefab, transform.position + topRightVec, CoinPrefab.transform.rotation);       
+            CoinPrefabInst = Instantiate( CoinPrefab, transform.position + topRightVec, CoinPrefab.transform.rotation);       
         else if( randomInt == 3 && botLeft )
-            CoinPrefabInst = (GameObject) Instantiate( CoinPrefab, transform.position + botLeftVec, CoinPrefab.transform.rotation);        
+            CoinPrefabInst = Instantiate( CoinPrefab, transform.position + botLeftVec, CoinPrefab.transform.rotation);        
         else if( randomInt == 4 && botMid )
-            CoinPrefabInst = (GameObject) Instantiate( CoinPrefab, transform.position + botMidVec, CoinPrefab.transform.rotation);        
+            CoinPrefabInst = Instantiate( CoinPrefab, transform.position + botMidVec, CoinPrefab.transform.rotation);        
         else if( randomInt == 5 && botRight )
-            CoinPrefabInst = (GameObject) Instantiate( CoinPrefab, transform.position + botRightVec, CoinPrefab.transform.rotation);
+            CoinPrefabInst = Instantiate( CoinPrefab, transform.position + botRightVec, CoinPrefab.transform.rotation);
         else
         {
             // At least one slot must be enabled, because this redraws until an enabled slot comes

@@ -18,7 +18,7 @@ public class coinPickup : MonoBehaviour
         // The static count staggers each new coin's starting yaw by 25 degrees, so neighbouring
         // coins don't spin in step.
         totalSpawnedCoins++;
-        transform.rotation = Quaternion.Euler( new Vector3( 0.0f, (float) totalSpawnedCoins * 25.0f, 0.0f ) );
+        transform.rotation = Quaternion.Euler( new Vector3( 0.0f, totalSpawnedCoins * 25.0f, 0.0f ) );
     }
 
     // Update is called once per frame

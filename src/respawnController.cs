@@ -137,7 +137,7 @@ public class respawnController : MonoBehaviour {
 
         // Only SpawnPosition.z is used. x is always 0 and height is 0.5.
         Vector3 spawn = new Vector3(0, .5f, SpawnPosition.z);
-        Player = Instantiate(PlayerPrefab, spawn, PlayerPrefab.transform.rotation) as GameObject;
+        Player = Instantiate(PlayerPrefab, spawn, PlayerPrefab.transform.rotation);
         GameObject.FindWithTag("MainCamera").GetComponent<followPlayer>().Player = Player;
         gameOver = false;
         GameObject.FindGameObjectWithTag("InvButton").GetComponent<InvincibilityButton>().Reset();
@@ -206,7 +206,7 @@ public class respawnController : MonoBehaviour {
         // Read before Destroy because Player is replaced below.
         Vector3 pos = Player.transform.position;
         Destroy(Player);
-        Player = Instantiate(PlayerPrefab) as GameObject;
+        Player = Instantiate(PlayerPrefab);
         CharacterMovement CC = Player.GetComponent<CharacterMovement>();
         CC.Invincible = true;
         StartCoroutine(CC.GetUP());
