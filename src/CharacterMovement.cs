@@ -293,9 +293,9 @@ public class CharacterMovement : MonoBehaviour
             transform.position = new Vector3(transform.position.x, OriginalPosition.y, transform.position.z);
             jumpVelocity = _jumpVelocity;
             // The running sound restarts only on the frame the jump ends.
-            bool temp = jumping;
+            bool wasJumping = jumping;
             jumping = false;
-            if (temp != jumping)
+            if (wasJumping)
             {
                 Audio.clip = TrumpRunning;
                 Audio.volume = runningVolume;
@@ -369,7 +369,7 @@ public class CharacterMovement : MonoBehaviour
             print("Meh.");
         }else
         {
-        GameObject Spoch = Instantiate(hitSplatterPre, Col.contacts[0].point, transform.rotation, transform );
+        Instantiate(hitSplatterPre, Col.contacts[0].point, transform.rotation, transform );
         }
 
         Audio.PlayOneShot( returnRandomAudio( HitSounds ) );

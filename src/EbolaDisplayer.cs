@@ -18,6 +18,6 @@ public class EbolaDisplayer : MonoBehaviour
 
         // Reads PlayerPrefs every frame, so changes saved elsewhere show up at once; zero is shown
         // when the key is unset.
-        T.text = string.Empty+PlayerPrefs.GetInt("Ebola")+string.Empty;
+        T.text = PlayerPrefs.GetInt("Ebola").ToString();
 	}
 }

@@ -16,6 +16,6 @@ public class HighScoreDisplay : MonoBehaviour
 	
 	void Update () {
 
-        T.text = string.Empty+PlayerPrefs.GetInt("HighScore");
+        T.text = PlayerPrefs.GetInt("HighScore").ToString();
 	}
 }

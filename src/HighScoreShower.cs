@@ -16,7 +16,7 @@ public class HighScoreShower : MonoBehaviour
     {
         if (AnimationScript.animationRunning)
         {
-            Text.text = string.Empty + PlayerPrefs.GetInt("HighScore").ToString().PadLeft(5);
+            Text.text = PlayerPrefs.GetInt("HighScore").ToString().PadLeft(5);
             
         }
 	

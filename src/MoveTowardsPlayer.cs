@@ -34,9 +34,9 @@ public class MoveTowardsPlayer : MonoBehaviour
         else
         {
             // Requires a MoveRandomlyInCircle on the same object, presumably disabled until now.
-            MoveRandomlyInCircle Ran = GetComponent<MoveRandomlyInCircle>();
-            Ran.enabled = true;
-            Ran.basestartpoint = new Vector3(Target.x, Target.y, Target.z);
+            MoveRandomlyInCircle wander = GetComponent<MoveRandomlyInCircle>();
+            wander.enabled = true;
+            wander.basestartpoint = Target;
             Move = false;
         }
     }

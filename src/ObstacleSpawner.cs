@@ -109,17 +109,17 @@ public class ObstacleSpawner : MonoBehaviour
 		
 
 		ObstacleCount ++;
-		 GameObject tag = Instantiate(obj, Pos, Quaternion.identity);
+		 GameObject obstacle = Instantiate(obj, Pos, Quaternion.identity);
          // Random.Range excludes the top value: 1 to 99, so rotation 0 gets 49 of 99 outcomes.
          int rand = Random.Range(1, 100);
          if (rand < 50)
          {
-             tag.transform.rotation = Quaternion.Euler(0, 0f, 0);
+             obstacle.transform.rotation = Quaternion.Euler(0, 0f, 0);
          }
          else {
-             tag.transform.rotation = Quaternion.Euler(0, 180f, 0);
+             obstacle.transform.rotation = Quaternion.Euler(0, 180f, 0);
          }
-		 Obstacles.Add(tag);
+		 Obstacles.Add(obstacle);
 		 
       
 

@@ -82,8 +82,8 @@ public class SegmentSpawner : MonoBehaviour {
         for (int i = 0; i < amount; i++) {
             // Next excludes its upper bound, so every prefab can be picked. An empty list throws
             // here.
-            GameObject randomobstacle = SegmentPrefabs[random.Next(0, SegmentPrefabs.Count)];
-            SpawnRandomSegment(randomobstacle, CurrentPos);
+            GameObject randomSegment = SegmentPrefabs[random.Next(0, SegmentPrefabs.Count)];
+            SpawnRandomSegment(randomSegment, CurrentPos);
             CurrentPos = new Vector3(CurrentPos.x, CurrentPos.y, CurrentPos.z + DistanceBetween);
 
         }

@@ -60,6 +60,6 @@ public class ShowRandomMessage : MonoBehaviour {
         // return the same line.
         System.Random random = new System.Random();
         // Next excludes its upper bound, so any index from 0 to length - 1 can come out.
-        return TrumpMessages[random.Next(0, TrumpMessages.GetLength(0))];
+        return TrumpMessages[random.Next(0, TrumpMessages.Length)];
     }
 }

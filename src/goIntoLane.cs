@@ -13,8 +13,7 @@ public class goIntoLane : MonoBehaviour
 	    timeUntilActivation-=Time.deltaTime;
 	    // The timer keeps dropping below zero, so the move continues every frame after activation.
 	    if (timeUntilActivation <= 0) {
-            Vector3 smoothred = new Vector3(Mathf.MoveTowards(transform.position.x, 0f, 3 * Time.deltaTime), Mathf.MoveTowards(transform.position.y, 0.5f, 3 * Time.deltaTime), transform.position.z);
-            transform.position = smoothred;
+            transform.position = new Vector3(Mathf.MoveTowards(transform.position.x, 0f, 3 * Time.deltaTime), Mathf.MoveTowards(transform.position.y, 0.5f, 3 * Time.deltaTime), transform.position.z);
 
 	    }
 	}

@@ -83,15 +83,14 @@ public class respawnController : MonoBehaviour {
 
     internal void SpawnKnuckle(Vector3 position, Quaternion rotation)
     {
-        var kk = Instantiate(KnuckleRunToPlayerPrefab, position, rotation);
-        var pra = kk.GetComponent<PlayRandomAudio>();
-        pra.StartPlaying();
+        var knuckle = Instantiate(KnuckleRunToPlayerPrefab, position, rotation);
+        knuckle.GetComponent<PlayRandomAudio>().StartPlaying();
 
-        var move = kk.GetComponent<MoveTowardsPlayer>();
+        var move = knuckle.GetComponent<MoveTowardsPlayer>();
         move.enabled = true;
         // Target is a snapshot of the player's position at spawn, not the live transform.
         move.Target = Player.transform.position;
-        move.StartPosition = kk.transform.position;
+        move.StartPosition = knuckle.transform.position;
         move.Move = true;
     }
 
@@ -207,9 +206,9 @@ public class respawnController : MonoBehaviour {
         Vector3 pos = Player.transform.position;
         Destroy(Player);
         Player = Instantiate(PlayerPrefab);
-        CharacterMovement CC = Player.GetComponent<CharacterMovement>();
-        CC.Invincible = true;
-        StartCoroutine(CC.GetUP());
+        CharacterMovement Movement = Player.GetComponent<CharacterMovement>();
+        Movement.Invincible = true;
+        StartCoroutine(Movement.GetUP());
         // Revives 13 units behind the death point, slightly above 0.5: a death at z=200 revives at
         // z=187. score keeps its maximum, so nothing is lost.
         Player.transform.position = new Vector3(pos.x,0.5f + 0.025f, pos.z - 13);
