@@ -13,7 +13,7 @@ public class GameController : MonoBehaviour {
         LevelModules = new List<GameObject>();
         // Templates are moved to the origin. Each copy is placed explicitly below anyway.
         foreach(GameObject G in WallSegment) {
-            G.transform.position = new Vector3(0,0,0);
+            G.transform.position = Vector3.zero;
         }
 
         if (AlwaysFirst != null) {

@@ -114,7 +114,7 @@ public class ObstacleSpawner : MonoBehaviour
          int rand = Random.Range(1, 100);
          if (rand < 50)
          {
-             obstacle.transform.rotation = Quaternion.Euler(0, 0f, 0);
+             obstacle.transform.rotation = Quaternion.identity;
          }
          else {
              obstacle.transform.rotation = Quaternion.Euler(0, 180f, 0);

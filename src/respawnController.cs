@@ -117,7 +117,7 @@ public class respawnController : MonoBehaviour {
 
     public void RespawnDirectly()
     {
-        Respawn(new Vector3(0,0,0), false);
+        Respawn(Vector3.zero, false);
     }
 
     public void Respawn(Vector3 SpawnPosition, bool AfterIntro) {
@@ -197,7 +197,7 @@ public class respawnController : MonoBehaviour {
         spawnTequila.spawnedRockets = 0;
         OS.DeleteAllObstacles();
         SS.DefaultInit();
-        Instantiate(StartMenuObject, Vector3.zero, Quaternion.Euler(0, 0, 0));
+        Instantiate(StartMenuObject, Vector3.zero, Quaternion.identity);
     }
     
     public void ResetAfterAd() {
